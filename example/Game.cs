@@ -37,9 +37,9 @@ public static class Game {
 			player.GetComponent<PlayerMovements>().isLocalPlayer = false;
 			Debug.Log($"fish velocity x {fish.GetComponent<Rigidbody2D>().velocity.x:F2}, turned {MathF.Asin(fish.transform.rotation.Z) * 360 / MathF.PI:F0}°");
 		}
-		GameObject enemy = GameObject.scene.Find(o => o.name == "Enemy"), first = GameObject.FindGameObjectWithTag("Player");
-		Debug.Log($"camera at {GameObject.scene.Find(o => o.GetComponent<CameraGameScript>()).transform.position}, {GameObject.scene.FindAll(o => o.name == "Enemy").Count} enemies, one at {enemy.transform.position}");
-		first.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = enemy });
-		first.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = fish });
+		GameObject enemy = GameObject.scene.Find(o => o.name == "Enemy");
+		Debug.Log($"camera at {GameObject.scene.Find(o => o.name == "Camera").transform.position}, {GameObject.scene.FindAll(o => o.name == "Enemy").Count} enemies, one at {enemy.transform.position}");
+		foreach (GameObject other in new[] { enemy, fish })
+			GameObject.FindGameObjectWithTag("Player").SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine and its networking layer: what src/ calls, and the host's part (the scene
-// list, GameObject.Frame, Input.axes). No physics, rendering or network.
+// Stand-in for the Unity engine and its networking layer: what src/ calls, and the host's part
+// (scene, Frame, axes). No physics, rendering or network.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,7 +81,7 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		// One frame: Start to each new object, Update to all, then the Invokes that are due.
+		// One frame: Start to new objects, Update to all, then the due Invokes.
 		public static void Frame(float deltaTime) {
 			Time.deltaTime = deltaTime;
 			now += deltaTime;

@@ -12,13 +12,14 @@ public class GameTests {
 	Transform Load(string name) {
 		Console.SetOut(log);
 		Game.RegisterScenes();
-		SceneManager.LoadScene("Game");
+		SceneManager.LoadScene("Menu");
+		GameObject.scene[0].GetComponent<ButtonManager>().OnPlayButton();
 		GameObject.Frame(1);
 		player = GameObject.FindGameObjectWithTag("Player");
 		return GameObject.scene.Find(o => o.name == name).transform;
 	}
 
-	// Player netId 3 is dealt the list and holds Jump a frame; gives the fish's x velocity and turn.
+	// Player netId 3, dealt the list, holds Jump a frame: the fish's x velocity and turn.
 	string Jump(params int[] dealt) {
 		Transform fish = Load("Fish");
 		PlayerMovements movements = player.GetComponent<PlayerMovements>();
@@ -31,12 +32,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void PlayLoadsTheGame() {
-		Game.RegisterScenes();
-		SceneManager.LoadScene("Menu");
-		GameObject.scene[0].GetComponent<ButtonManager>().OnPlayButton();
-		Assert.NotNull(GameObject.FindGameObjectWithTag("Fish"));
-	}
+	public void PlayLoadsTheGame() => Assert.NotNull(Load("Fish"));
 
 	[Fact]
 	public void CameraStaysTenBackFromItsPlayer() {
@@ -69,9 +65,9 @@ public class GameTests {
 	[Fact]
 	public void OnlyAnEnemyHurts() {
 		Load("Enemy");
-		player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject("Enemy") });
-		player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject("Enemy 2") });
-		Assert.Equal("Aïe", log.ToString().Trim());
+		foreach (string name in new[] { "Enemy", "Enemy 2", "Enemy" })
+			player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject(name) });
+		Assert.Equal("Aïe\nAïe\n", log.ToString());
 	}
 
 	[Fact]
@@ -91,8 +87,9 @@ public class GameTests {
 		Assert.Equal("0 0", Jump(1, 1, 1, 1));
 		Assert.Equal("0 10", Jump(1, 2, 0, 3));
 		GameObject.Frame(0.1f);
-		GameObject.Frame(0.15f);
+		GameObject.Frame(0.05f);
 		GameObject.Frame(0.1f);
+		GameObject.Frame(0.05f);
 		Assert.Equal("3 Top (0.0, 0.0, 1.0) 3 Down (0.0, 0.0, 1.0) 3 Right 3 None 3 Left 3 Left ", log.ToString().Replace('\n', ' '));
 	}
 }
