@@ -35,11 +35,9 @@ public static class Game {
 			for (int i = 0; i < 10; i++)
 				GameObject.Frame(0.05f);
 			player.GetComponent<PlayerMovements>().isLocalPlayer = false;
-			Debug.Log($"fish velocity x {fish.GetComponent<Rigidbody2D>().velocity.x:F2}, turned {MathF.Asin(fish.transform.rotation.Z) * 360 / MathF.PI:F0}°");
+			Debug.Log($"fish velocity {(Vector3)fish.GetComponent<Rigidbody2D>().velocity}, turned {MathF.Asin(fish.transform.rotation.Z) * 360 / MathF.PI:F0}°");
 		}
-		GameObject enemy = GameObject.scene.Find(o => o.name == "Enemy");
-		Debug.Log($"camera at {GameObject.scene.Find(o => o.name == "Camera").transform.position}, {GameObject.scene.FindAll(o => o.name == "Enemy").Count} enemies, one at {enemy.transform.position}");
-		foreach (GameObject other in new[] { enemy, fish })
-			GameObject.FindGameObjectWithTag("Player").SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
+		Debug.Log($"camera at {GameObject.scene.Find(o => o.name == "Camera").transform.position}, {GameObject.scene.FindAll(o => o.name == "Enemy").Count} enemies");
+		GameObject.FindGameObjectWithTag("Player").SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = GameObject.scene.Find(o => o.name == "Enemy") });
 	}
 }

@@ -60,17 +60,16 @@ public class PlayerMovements : NetworkBehaviour {
 			// Velocity is zeroed so each push starts from rest.
 			fish.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 			Debug.Log(fish.transform.forward);
-			// The x and z of forward are swapped, so forward (0,0,1) becomes the push direction
-			// (1,0,0).
-			Vector3 toMove = new Vector3(fish.transform.forward.z, fish.transform.forward.y, fish.transform.forward.x);
-			fish.GetComponent<Rigidbody2D>().AddForce(toMove.normalized * 5 * Time.deltaTime);
+			// Right turns with the fish about z, so the push follows where it faces.
+			Vector3 toMove = fish.transform.right;
+			fish.GetComponent<Rigidbody2D>().AddForce(toMove.normalized * 5, ForceMode2D.Impulse);
 
 		}
 		if(move == ServerInfos.moveList.Down) {
 			fish.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 			Debug.Log(fish.transform.forward);
-			Vector3 toMove = new Vector3(fish.transform.forward.z, fish.transform.forward.y, fish.transform.forward.x);
-			fish.GetComponent<Rigidbody2D>().AddForce(-toMove.normalized * 5 * Time.deltaTime);
+			Vector3 toMove = fish.transform.right;
+			fish.GetComponent<Rigidbody2D>().AddForce(-toMove.normalized * 5, ForceMode2D.Impulse);
 		}
 		if(move == ServerInfos.moveList.Right) {
 			// Each press turns the fish 10 degrees about z, and Right uses the negative axis.

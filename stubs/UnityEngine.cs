@@ -112,6 +112,7 @@ namespace UnityEngine {
 		public Vector3 position;
 		public N.Quaternion rotation = N.Quaternion.Identity;
 		public Vector3 forward => N.Vector3.Transform(N.Vector3.UnitZ, rotation);
+		public Vector3 right => N.Vector3.Transform(N.Vector3.UnitX, rotation);
 
 		public void Rotate(Vector3 eulers) => rotation *= N.Quaternion.CreateFromYawPitchRoll(eulers.y * Degrees, eulers.x * Degrees, eulers.z * Degrees);
 
@@ -124,8 +125,10 @@ namespace UnityEngine {
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
-		public void AddForce(Vector2 force) => velocity = new(velocity.x + force.x, velocity.y + force.y);
+		public void AddForce(Vector2 force, ForceMode2D mode) => velocity = new(velocity.x + force.x, velocity.y + force.y);
 	}
+
+	public enum ForceMode2D { Impulse }
 
 	public class Collision2D { public GameObject gameObject; }
 

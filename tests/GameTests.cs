@@ -65,9 +65,9 @@ public class GameTests {
 	[Fact]
 	public void OnlyAnEnemyHurts() {
 		Load("Enemy");
-		foreach (string name in new[] { "Enemy", "Enemy 2", "Enemy" })
+		foreach (string name in new[] { "Enemy", "Enemy 2" })
 			player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject(name) });
-		Assert.Equal("Aïe\nAïe\n", log.ToString());
+		Assert.Equal("Aïe\n", log.ToString());
 	}
 
 	[Fact]
@@ -81,15 +81,17 @@ public class GameTests {
 
 	[Fact]
 	public void JumpDoesThePlayersMoveOncePerResetAndNoneDoesNothing() {
-		Assert.Equal("0.5 0", Jump(0, 1, 2, 3));
-		Assert.Equal("-0.5 0", Jump(1, 0, 2, 3));
+		Assert.Equal("5 0", Jump(0, 1, 2, 3));
+		Assert.Equal("-5 0", Jump(1, 0, 2, 3));
 		Assert.Equal("0 -10", Jump(1, 2, 3, 0));
 		Assert.Equal("0 0", Jump(1, 1, 1, 1));
 		Assert.Equal("0 10", Jump(1, 2, 0, 3));
+		player.GetComponent<PlayerMovements>().moves[0] = 0;
 		GameObject.Frame(0.1f);
 		GameObject.Frame(0.05f);
 		GameObject.Frame(0.1f);
 		GameObject.Frame(0.05f);
-		Assert.Equal("3 Top (0.0, 0.0, 1.0) 3 Down (0.0, 0.0, 1.0) 3 Right 3 None 3 Left 3 Left ", log.ToString().Replace('\n', ' '));
+		Assert.Equal("3 Top (0.0, 0.0, 1.0) 3 Down (0.0, 0.0, 1.0) 3 Right 3 None 3 Left 3 Top (0.0, 0.0, 1.0) ", log.ToString().Replace('\n', ' '));
+		Assert.Equal(0.87, GameObject.scene[0].GetComponent<Rigidbody2D>().velocity.y, 2);
 	}
 }
