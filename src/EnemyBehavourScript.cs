@@ -8,15 +8,15 @@ public class EnemyBehavourScript : MonoBehaviour {
 	private bool was_following = true;
 	private Vector3 point;
 	private Vector3 axis_v;
-	private GameObject cylinder;
+	private GameObject player;
 
 	
 	// Update is called once per frame
 	void Update () {
 		// The enemy chases the first object tagged Player that is found.
-		if(!cylinder)
-			cylinder = GameObject.FindGameObjectWithTag("Player");
-        Transform target = cylinder.transform;
+		if(!player)
+			player = GameObject.FindGameObjectWithTag("Player");
+        Transform target = player.transform;
         float step = speed * Time.deltaTime; // calculate distance to move
 		if(Vector2.Distance(transform.position, target.position) < distance) {
         	transform.position = Vector2.MoveTowards(transform.position, target.position, step);
