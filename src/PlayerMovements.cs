@@ -61,15 +61,13 @@ public class PlayerMovements : NetworkBehaviour {
 			fish.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 			Debug.Log(fish.transform.forward);
 			// Right turns with the fish about z, so the push follows where it faces.
-			Vector3 toMove = fish.transform.right;
-			fish.GetComponent<Rigidbody2D>().AddForce(toMove.normalized * 5, ForceMode2D.Impulse);
+			fish.GetComponent<Rigidbody2D>().AddForce(fish.transform.right.normalized * 5, ForceMode2D.Impulse);
 
 		}
 		if(move == ServerInfos.moveList.Down) {
 			fish.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 			Debug.Log(fish.transform.forward);
-			Vector3 toMove = fish.transform.right;
-			fish.GetComponent<Rigidbody2D>().AddForce(-toMove.normalized * 5, ForceMode2D.Impulse);
+			fish.GetComponent<Rigidbody2D>().AddForce(-fish.transform.right.normalized * 5, ForceMode2D.Impulse);
 		}
 		if(move == ServerInfos.moveList.Right) {
 			// Each press turns the fish 10 degrees about z, and Right uses the negative axis.
